@@ -1,0 +1,11 @@
+/// <summary>
+/// Leg step phases in cycle order.
+/// </summary>
+public enum LegCyclePhase {
+	
+	Stance,   
+	Lift,    
+	Flight,  
+	Land   
+	
+};
