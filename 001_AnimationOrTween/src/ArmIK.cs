@@ -1,6 +1,16 @@
 using UnityEngine;
 
 /// <summary>
+/// Bone chain for one arm; the wrist is the end of the IK chain.
+/// </summary>
+[System.Serializable]
+public class AimArm {
+	public Transform shoulder;
+	public Transform elbow;
+	public Transform wrist;
+}
+
+/// <summary>
 /// Computer goalie AI plus arm pose; runs in LateUpdateCustom so it acts after every UpdateCustom
 /// of this frame, in priority order.
 /// </summary>
