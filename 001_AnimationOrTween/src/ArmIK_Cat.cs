@@ -12,7 +12,7 @@ public class AimArm_Cat {
 }
 
 /// <summary>
-/// Same goalie AI as ArmIK but with a cat rig. Start does not reset the goalie position here.
+/// Same goalie AI as ArmIK but with a cat rig.
 /// </summary>
 public class ArmIK_Cat:ExecutionOrderBehaviour{
 	
@@ -66,6 +66,7 @@ public class ArmIK_Cat:ExecutionOrderBehaviour{
 	void Start(){
 		characterPositionOriginal = characterTransform.position;
 		characterPositionAdjusted = characterPositionOriginal;
+		SetGoalieToStartPosition();
 	}
 
 	private const float MAX_PUSH = 5.5f;

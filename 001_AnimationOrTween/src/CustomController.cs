@@ -718,13 +718,11 @@ public partial class CustomController : MonoBehaviour
 
 			if (Cube3_screenpoint.y > 1.0055f)
 			{
-				// This check is not linked to the else-if chain below. Above 16.34 both the -0.8
-				// and -0.4 steps apply, which gives -1.2 degrees.
 				if (Cube3_screenpoint.y > 16.339375f)
 				{
 					eulerAngles.x -= 0.8f;
 				}
-				if (Cube3_screenpoint.y > 8.295375f)
+				else if (Cube3_screenpoint.y > 8.295375f)
 				{
 					eulerAngles.x -= 0.4f;
 				}
@@ -950,6 +948,8 @@ public partial class CustomController : MonoBehaviour
 				puckGameObject = GameObject.FindGameObjectWithTag ("Player");
 			}
 		}
+
+		FPS_Update();
 	}
 
 

@@ -42,8 +42,8 @@ public partial class CustomController
 
 				movementSqrMagnitude = movementThisStep.sqrMagnitude;
 
-				// pre_moving > 1 skips the first drag frames, which have no speed yet. height and
-				// radius are calculated here but never written back to the capsule.
+				// pre_moving > 1 skips the first drag frames, which have no speed yet. A fast move
+				// grows your paddle's capsule by height and radius.
 				if (movementSqrMagnitude > sqrMinimumExtent && pre_moving > 1)
 				{
 					movementMagnitude = Mathf.Sqrt(movementSqrMagnitude);
@@ -55,6 +55,9 @@ public partial class CustomController
 
 					if(height > 0.4f) height = 0.4f;
 					if(radius > 0.1f) radius = 0.1f;
+
+					goalieUserCapsuleCollider.height = height;
+					goalieUserCapsuleCollider.radius = radius;
 				}
 
 				// look_IK_bone angle interpolation
@@ -96,9 +99,7 @@ public partial class CustomController
 					lookTargetTransform = puckGameObject.transform;
 
 					Vector3 f_vel = puckGameObject.rigidbody.velocity;
-						// Only positive velocity is tested, so a puck moving toward -x or -z
-						// counts as stopped.
-						if(f_vel.x > 0.12f || f_vel.z > 0.12f)
+						if(Mathf.Abs(f_vel.x) > 0.12f || Mathf.Abs(f_vel.z) > 0.12f)
 					{
 						numFramesSinceStoppedMoving_puck = 0;
 					}

@@ -15,8 +15,8 @@ public class ParticleManager : MonoBehaviour
     {
     }
     /// <summary>
-    /// Spawns createThis[selected], not createThis[num]; num is never read. Cooldowns are only
-    /// ticked down here and never checked, so every call spawns.
+    /// Spawns createThis[num] at x, y, z. Cooldowns are only ticked down here and never checked, so
+    /// every call spawns.
     /// </summary>
     public virtual void CreateParticleEffect(int num, float x, float y, float z)
     {
@@ -25,7 +25,7 @@ public class ParticleManager : MonoBehaviour
         if (!(changeCooldown <= 0))
             changeCooldown -= Time.deltaTime;
         moveThis.transform.position = new Vector3(x, y, z);
-        UnityEngine.Object.Instantiate(createThis[selected], moveThis.transform.position, moveThis.transform.rotation);
+        UnityEngine.Object.Instantiate(createThis[num], moveThis.transform.position, moveThis.transform.rotation);
         // Scale is set after Instantiate, so the effect is created before the marker is resized to
         // 20 on each axis.
         moveThis.transform.localScale = new Vector3(20, 20, 20);
