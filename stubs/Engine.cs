@@ -70,7 +70,12 @@ namespace UnityEngine
 			foreach (Object o in destroyQueue)
 			{
 				o.destroyed = true;
-				if (o is GameObject) objects.RemoveAll(g => ((GameObject)o).Tree().Contains(g));
+				if (o is GameObject)
+					foreach (GameObject g in ((GameObject)o).Tree().ToList())
+					{
+						g.destroyed = true;
+						objects.Remove(g);
+					}
 			}
 			destroyQueue.Clear();
 		}
@@ -110,7 +115,7 @@ namespace UnityEngine
 		public static int height = 768;
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, WindowsEditor, Android, IPhonePlayer }
 
 	public static class Application
 	{
@@ -262,7 +267,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4 }
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4 }
 
 	// Every clip is a blank placeholder one second long.
 	public class AnimationClip : Object

@@ -201,7 +201,7 @@ namespace UnityEngine
 		public AddComponentMenu(string menuName) { }
 	}
 
-	public struct LayerMask { public int value; }
+	public struct LayerMask { }
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
 }

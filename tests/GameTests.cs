@@ -183,6 +183,7 @@ public class GameTests
 		Assert.True(s.ComputerPaddle.position.x > 0f);
 		Assert.NotEqual(hand, s.CatHand.position);
 		Assert.True(s.Cat.transform.position.x > -2f);
+		Assert.NotEqual(new Vector3(0f, 0f, 0f), s.Controller.CatHeadTransform.eulerAngles);
 		Play.Mouse(s.MenuSign.transform.position);
 		s.Frames(1);
 		Assert.Equal("swiping_animeeple", s.Cat.animation.playing);
