@@ -29,11 +29,7 @@ public class GameTests
 	public void DraggingTheMouseLeadsThePaddleWithinTheTableAndReleaseSettlesIt()
 	{
 		GameScene s = Play.Settled();
-		for (float x = -10f; x <= 0f; x += 2.5f)
-		{
-			Play.Mouse(new Vector3(x, 0f, -20f));
-			s.Frames(1);
-		}
+		Play.Sweep(s, -10f, 0f, 2.5f);
 		Assert.True(s.UserPaddle.localPosition.x > 0.001f);
 		Input.mouseHeld = false;
 		s.Frames(1);
@@ -159,11 +155,7 @@ public class GameTests
 		Vector3 look = (s.Puck.transform.position - s.LaraEye.position).normalized;
 		Assert.True(Vector3.Dot(s.LaraEye.rotation * new Vector3(0f, 0f, 1f), look) > 0.9999f);
 		s.Puck.rigidbody.velocity = new Vector3(0f, 0f, 0f);
-		for (float x = -15f; x < 15f; x += 1f)
-		{
-			Play.Mouse(new Vector3(x, 0f, -20f));
-			s.Frames(1);
-		}
+		Play.Sweep(s, -15f, 14f, 1f);
 		Assert.Same(s.UserPaddle, s.Controller.lookTargetTransform);
 		Input.mouseHeld = false;
 		s.Frames(40);

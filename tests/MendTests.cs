@@ -29,11 +29,7 @@ public class MendTests
 	public void AFastDragGrowsYourPaddlesCapsule()
 	{
 		GameScene s = Play.Settled();
-		for (float x = -15f; x <= 15f; x += 5f)
-		{
-			Play.Mouse(new Vector3(x, 0f, -20f));
-			s.Frames(1);
-		}
+		Play.Sweep(s, -15f, 15f, 5f);
 		Assert.Equal(0.4f, s.Controller.goalieUserCapsuleCollider.height, 4);
 		Assert.InRange(s.Controller.goalieUserCapsuleCollider.radius, 0.051f, 0.1f);
 	}

@@ -23,6 +23,16 @@ static class Play
 		Input.mouseHeld = true;
 	}
 
+	// Drags the pointer across the table at z -20, from x to x, a step a frame, the button held.
+	public static void Sweep(GameScene s, float fromX, float toX, float step)
+	{
+		for (float x = fromX; x <= toX; x += step)
+		{
+			Mouse(new Vector3(x, 0f, -20f));
+			s.Frames(1);
+		}
+	}
+
 	// Drags your paddle to a point of the table and lets go.
 	public static void DragTo(GameScene s, Vector3 world)
 	{

@@ -26,11 +26,7 @@ public class RuleTests
 		GameScene s = Play.Settled();
 		for (int drag = 1; drag <= 2; drag++)
 		{
-			for (float x = 0f; x <= 30f; x += 5f)
-			{
-				Play.Mouse(new Vector3(x, 0f, -20f));
-				s.Frames(1);
-			}
+			Play.Sweep(s, 0f, 30f, 5f);
 			Input.mouseHeld = false;
 			s.Frames(1);
 			Assert.Equal(drag, s.Audio.played.Count(name => name == "goalie_hit_side"));
