@@ -67,17 +67,20 @@ namespace UnityEngine
 			foreach (Animation a in Live<Animation>()) a.Advance(Time.deltaTime);
 			foreach (MonoBehaviour b in scripts) Send(b, "LateUpdate");
 			foreach (MonoBehaviour b in scripts) Send(b, "OnGUI");
-			foreach (Object o in destroyQueue)
-			{
-				o.destroyed = true;
-				if (o is GameObject)
-					foreach (GameObject g in ((GameObject)o).Tree().ToList())
-					{
-						g.destroyed = true;
-						objects.Remove(g);
-					}
-			}
+			foreach (Object o in destroyQueue) Remove(o);
 			destroyQueue.Clear();
+		}
+
+		// Destroys an object, and a GameObject's whole tree with it.
+		internal static void Remove(Object o)
+		{
+			o.destroyed = true;
+			if (o is GameObject)
+				foreach (GameObject g in ((GameObject)o).Tree().ToList())
+				{
+					g.destroyed = true;
+					objects.Remove(g);
+				}
 		}
 
 		internal static List<T> Live<T>() where T : Component

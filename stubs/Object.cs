@@ -41,6 +41,11 @@ namespace UnityEngine
 		{
 			if (obj != null) Host.destroyQueue.Add(obj);
 		}
+
+		public static void DestroyImmediate(Object obj)
+		{
+			if (obj != null) Host.Remove(obj);
+		}
 	}
 
 	public class GameObject : Object

@@ -937,13 +937,14 @@ public partial class CustomController : MonoBehaviour
 			}
 			
 			// Set by the menu Reset button in OnGUI and handled here, so the puck is destroyed and
-			// spawned again inside Update rather than during GUI events.
+			// spawned again inside Update rather than during GUI events. The old puck goes at once,
+			// so that SpawnBall's look-up by tag finds the new one.
 			if ( button_Reset != 0 )
 			{
 				button_Reset = 0;
 				ResetGame();
 				puckGameObject = GameObject.FindGameObjectWithTag ("Player");
-				Destroy (puckGameObject);
+				DestroyImmediate (puckGameObject);
 				SpawnBall();
 				puckGameObject = GameObject.FindGameObjectWithTag ("Player");
 			}
