@@ -52,6 +52,14 @@ public class GameTests
 		Input.touches = new Touch[] { new Touch { position = new Vector2(p.x, p.y) } };
 		s.Frames(1);
 		Play.Near(new Vector3(0.2f, 0.7868f, -0.5f + 0.015f), s.UserPaddle.localPosition);
+		// A finger held on the menu sign as the camera turns opens the menu once.
+		for (int frame = 0; frame < 12; frame++)
+		{
+			p = GameScene.PixelOf(s.MenuSign.transform.position);
+			Input.touches = new Touch[] { new Touch { position = new Vector2(p.x, p.y) } };
+			s.Frames(1);
+			Assert.Equal(-1, s.Controller.Lara_mode);
+		}
 		p = GameScene.PixelOf(s.ExitSign.transform.position);
 		Input.touches = new Touch[] { new Touch { position = new Vector2(p.x, p.y) } };
 		s.Frames(1);
@@ -99,13 +107,20 @@ public class GameTests
 		GameScene s = Play.Settled();
 		Play.SendPuck(s, 0f, 39f, 0f, 60f);
 		s.Frames(40);
-		Play.Mouse(s.MenuSign.transform.position);
-		s.Frames(40);
-		Assert.Equal(-1, s.Controller.Lara_mode);
+		// The button held, the pointer follows the sign as the camera turns: the menu opens once.
+		for (int frame = 0; frame < 12; frame++)
+		{
+			Play.Mouse(s.MenuSign.transform.position);
+			s.Frames(1);
+			Assert.Equal(-1, s.Controller.Lara_mode);
+		}
+		s.Frames(28);
 		Assert.Null(s.Puck);
 		Assert.Equal(-13f, s.Camera.transform.position.x, 0);
 		Assert.Contains("[Reset]", GUI.drawn);
 		Assert.Contains(GUI.drawn, label => label.StartsWith("  Job Contender Game (c)2013"));
+		Input.mouseHeld = false;
+		s.Frames(1);
 		Play.Mouse(s.MenuSign.transform.position);
 		s.Frames(1);
 		Assert.Equal(0, s.Controller.Lara_mode);

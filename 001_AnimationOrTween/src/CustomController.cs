@@ -54,6 +54,7 @@ public partial class CustomController : MonoBehaviour
 	private int numFramesSinceStoppedMoving_puck;
 	private int button_Reset;
 	private bool button_Quit;
+	private bool menuSignPressed;
 	private float accum;
 	private int frames;
 	private float timeleft;
@@ -1127,8 +1128,11 @@ public partial class CustomController : MonoBehaviour
 						{
                             hit = hits[i];
 
-                            if (hit.collider.name == "MenuSign")
+                            // The sign toggles the menu once a press, however the pointer
+                            // moves over it while the button is held.
+                            if (hit.collider.name == "MenuSign" && !menuSignPressed)
                             {
+                                menuSignPressed = true;
                                 if (Lara_mode == 0)
                                 {
                                     ShowMenu();
@@ -1218,10 +1222,11 @@ public partial class CustomController : MonoBehaviour
 			else
 			{
 				// When the drag ends the paddle settles on the raw target with no lead, and the
-				// side-hit sound is armed again.
+				// side-hit sound is armed again; the menu sign is armed once the button is up.
 				pre_moving = 0;
 				goalieUserTransform.localPosition = theTouchTarget;
 				goalieHitSide = 0;
+				if (!Input.GetMouseButton(0)) menuSignPressed = false;
 			}
 		}
 		
@@ -1249,8 +1254,9 @@ public partial class CustomController : MonoBehaviour
 							{
 								hit = hits[i];
 								
-								if(hit.collider.name == "MenuSign")
+								if(hit.collider.name == "MenuSign" && !menuSignPressed)
 								{
+									menuSignPressed = true;
 									if(Lara_mode == 0)
 									{
 										ShowMenu();
@@ -1344,6 +1350,7 @@ public partial class CustomController : MonoBehaviour
 				pre_moving = 0;
 				goalieUserTransform.localPosition = theTouchTarget;
 				goalieHitSide = 0;
+				menuSignPressed = false;
 			}
 		} 
 
