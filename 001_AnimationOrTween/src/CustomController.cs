@@ -1168,19 +1168,18 @@ public partial class CustomController : MonoBehaviour
 								}
 								else
 								{
-									// An exponential average of frame-to-frame motion. It is
-									// capped only from above at INTERPOLATED_MAX, so negative
-									// motion is not capped. The result is scaled by elasticity to
-									// push the paddle ahead of the pointer. Example: delta 0.02
-									// from rest gives interpolated 0.01, then 0.005 × 8 = 0.04
-									// lead.
+									// An exponential average of frame-to-frame motion, capped at
+									// INTERPOLATED_MAX either way. The result is scaled by
+									// elasticity to push the paddle ahead of the pointer. Example:
+									// delta 0.02 from rest gives interpolated 0.01, then 0.005 × 8
+									// = 0.04 lead.
 									interpolated_x	= interpolated_x * 0.5f + (theTouchTarget.x - pre_theTouchTarget.x) * 0.5f;
-									interpolated_x = LimitMax(interpolated_x, INTERPOLATED_MAX);
+									interpolated_x = LimitBounds(interpolated_x, -INTERPOLATED_MAX, INTERPOLATED_MAX);
 									interpolated_theTouchTarget.x = (interpolated_x * 0.5f  +  pre_interpolated_x * 0.5f)
 										/ 2.0f * (GoalieElasticity * 4f)  +  theTouchTarget.x;
 
 									interpolated_z	= interpolated_z * 0.5f + (theTouchTarget.z - pre_theTouchTarget.z) * 0.5f;
-									interpolated_z = LimitMax(interpolated_z, INTERPOLATED_MAX);
+									interpolated_z = LimitBounds(interpolated_z, -INTERPOLATED_MAX, INTERPOLATED_MAX);
 									interpolated_theTouchTarget.z = (interpolated_z * 0.5f  +  pre_interpolated_z * 0.5f)
 										/ 2.0f * (GoalieElasticity * 4f)  +  theTouchTarget.z;
 									
@@ -1292,14 +1291,14 @@ public partial class CustomController : MonoBehaviour
 									else
 									{
 										interpolated_x	= interpolated_x * 0.5f + (theTouchTarget.x - pre_theTouchTarget.x) * 0.5f;
-										interpolated_x = LimitMax(interpolated_x, INTERPOLATED_MAX);
+										interpolated_x = LimitBounds(interpolated_x, -INTERPOLATED_MAX, INTERPOLATED_MAX);
                                         // Touch uses a factor of 6 instead of 4 on elasticity,
                                         // which gives a bigger lead than the mouse.
                                         interpolated_theTouchTarget.x = (interpolated_x * 0.5f + pre_interpolated_x * 0.5f)
 											/ 2.0f * (GoalieElasticity * 6f)  +  theTouchTarget.x;
 										
 										interpolated_z	= interpolated_z * 0.5f + (theTouchTarget.z - pre_theTouchTarget.z) * 0.5f;
-										interpolated_z = LimitMax(interpolated_z, INTERPOLATED_MAX);
+										interpolated_z = LimitBounds(interpolated_z, -INTERPOLATED_MAX, INTERPOLATED_MAX);
                                         interpolated_theTouchTarget.z = (interpolated_z * 0.5f + pre_interpolated_z * 0.5f)
 											/ 2.0f * (GoalieElasticity * 6f)  +  theTouchTarget.z;
 										
