@@ -11,8 +11,8 @@ public class ExecutionOrderController : MonoBehaviour{
 
     // this function is used to register behaviours to the list
     public void Register(ExecutionOrderBehaviour behaviour){
-        // Contains stops re-adding on repeated OnEnable; there is no unregister, so disabled
-        // behaviours still run.
+        // Contains stops re-adding on repeated OnEnable; a behaviour stays listed once disabled
+        // or destroyed, and the loops below pass it over.
         if( !behaviours.Contains(behaviour) ){
             behaviours.Add (behaviour);
             // Re-sorting on each add keeps the list in priority order.
@@ -26,7 +26,7 @@ public class ExecutionOrderController : MonoBehaviour{
 
         // Order is ascending priority from the sorted list.
         foreach( ExecutionOrderBehaviour e in behaviours){
-            e.UpdateCustom();
+            if( e != null && e.enabled ) e.UpdateCustom();
         }
     }
 
@@ -34,7 +34,7 @@ public class ExecutionOrderController : MonoBehaviour{
         if( (Time.deltaTime == 0) || (Time.timeScale == 0) ) return;
 
         foreach( ExecutionOrderBehaviour e in behaviours){
-            e.LateUpdateCustom();
+            if( e != null && e.enabled ) e.LateUpdateCustom();
         }
     }
 }
