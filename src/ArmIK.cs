@@ -227,9 +227,6 @@ public class ArmIK:ExecutionOrderBehaviour{
 		
         // Update solver chain
 		int no = 0;
-        Quaternion shoulder = arms[no].shoulder.rotation;
-        Quaternion elbow = arms[no].elbow.rotation;
-		Quaternion wrist = arms[no].wrist.rotation;
 		origWristVector3 = arms[no].wrist.transform.position;
 		// The hand target is offset from the goalie paddle so the wrist lands on it.
 		Vector3 destination = GoalieComputerTransform.position;

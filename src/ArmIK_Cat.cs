@@ -218,9 +218,6 @@ public class ArmIK_Cat:ExecutionOrderBehaviour{
 		
         // Update solver chain
 		int no = 0;
-        Quaternion shoulder = arms[no].shoulder.rotation;
-        Quaternion elbow = arms[no].elbow.rotation;
-		Quaternion wrist = arms[no].wrist.rotation;
 		origWristVector3 = arms[no].wrist.transform.position;
 		Vector3 destination = GoalieComputerTransform.position;
 		// The cat hand target sits 8.4 below the paddle.

@@ -223,7 +223,7 @@ public partial class CustomController : MonoBehaviour
         cameraGamePlayRotation = cameraTargetTransform.rotation;
         cameraGamePlayRotationSlerp = cameraTargetTransform.rotation;
 
-		Scoreboard_Text = GameObject.Find("score").GetComponent<exSpriteFont>() as exSpriteFont;
+		Scoreboard_Text = GameObject.Find("score").GetComponent<exSpriteFont>();
 
 		UpdateScoreboard();
 
@@ -964,9 +964,7 @@ public partial class CustomController : MonoBehaviour
 		timeleft -= Time.deltaTime;
 		accum += Time.timeScale/Time.deltaTime;
 		
-		float localfps = accum / frames;
-		
-		return localfps;
+		return accum / frames;
 	}
 
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 [Serializable]
 public class ParticleManager : MonoBehaviour
 {
@@ -29,7 +28,7 @@ public class ParticleManager : MonoBehaviour
         // Scale is set after Instantiate, so the effect is created before the marker is resized to
         // 20 on each axis.
         moveThis.transform.localScale = new Vector3(20, 20, 20);
-        cooldown = 0.100000001f;
+        cooldown = 0.1f;
     }
     /// <summary>
     /// Spawning and switching have separate cooldowns, so holding the mouse button does not block
@@ -50,31 +49,31 @@ public class ParticleManager : MonoBehaviour
             if (Input.GetMouseButton(0) && !(cooldown > 0))
             {
                 UnityEngine.Object.Instantiate(createThis[selected], moveThis.transform.position, moveThis.transform.rotation);
-                cooldown = 0.100000001f;
+                cooldown = 0.1f;
             }
         }
         if (Input.GetKeyDown("space") && !(changeCooldown > 0))
         {
             selected++;
             // Wraps past the last effect back to index 0.
-            if (selected > (createThis).Length - 1)
+            if (selected > createThis.Length - 1)
                 selected = 0;
-            changeCooldown = 0.100000001f;
+            changeCooldown = 0.1f;
         }
         if (Input.GetKeyDown(KeyCode.UpArrow) && !(changeCooldown > 0))
         {
             selected++;
-            if (selected > (createThis).Length - 1)
+            if (selected > createThis.Length - 1)
                 selected = 0;
-            changeCooldown = 0.100000001f;
+            changeCooldown = 0.1f;
         }
         if (Input.GetKeyDown(KeyCode.DownArrow) && !(changeCooldown > 0))
         {
             selected--;
             // Wraps below 0 to the last effect; an empty createThis gives -1.
             if (selected < 0)
-                selected = (createThis).Length - 1;
-            changeCooldown = 0.100000001f;
+                selected = createThis.Length - 1;
+            changeCooldown = 0.1f;
         }
     }
     public virtual void Main()
