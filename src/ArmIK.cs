@@ -52,8 +52,8 @@ public class ArmIK:ExecutionOrderBehaviour{
 	/// every later frame throws.
 	/// </summary>
 	void Awake(){
-		GameObject M = GameObject.Find("Main Camera");
-		CC = (CustomController)M.GetComponent("CustomController");
+		GameObject mainCamera = GameObject.Find("Main Camera");
+		CC = (CustomController)mainCamera.GetComponent("CustomController");
 	}
 	
 	private static float GOALIE_Z_MIN = 17.2f;

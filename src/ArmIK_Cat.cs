@@ -49,8 +49,8 @@ public class ArmIK_Cat:ExecutionOrderBehaviour{
 	private float puckDistanceZ;
 	
 	void Awake(){
-		GameObject M = GameObject.Find("Main Camera");
-		CC = (CustomController)M.GetComponent("CustomController");
+		GameObject mainCamera = GameObject.Find("Main Camera");
+		CC = (CustomController)mainCamera.GetComponent("CustomController");
 	}
 	
 	private static float GOALIE_Z_MIN = 17.2f;

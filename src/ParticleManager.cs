@@ -40,8 +40,8 @@ public class ParticleManager : MonoBehaviour
             cooldown -= Time.deltaTime;
         if (!(changeCooldown <= 0))
             changeCooldown -= Time.deltaTime;
-        Ray a = Camera.main.ScreenPointToRay(Input.mousePosition);
-        if (Physics.Raycast(a, out hit))
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        if (Physics.Raycast(ray, out hit))
         {
             moveThis.transform.position = hit.point;
             // Fires only once cooldown has dropped to zero or below, about 0.1 s apart while the
