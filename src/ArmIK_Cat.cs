@@ -41,7 +41,7 @@ public class ArmIK_Cat:ExecutionOrderBehaviour{
 	//  simple 1 joint IK solver
 	IK1JointAnalytic ikSolver = new IK1JointAnalytic();
 	
-	float push = 5.5f;
+	float push = MAX_PUSH;
 	private int typeOfHit;
 	private int ongoingHit;
 	

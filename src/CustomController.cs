@@ -138,7 +138,7 @@ public partial class CustomController : MonoBehaviour
 	private Vector3 movementThisStep = new Vector3(0f, 0f, 0f);
 	private string current_anim_name = string.Empty;
 	private Vector3 ScorePosition;
-	private float turnSpeed = 3.6f;
+	private float turnSpeed = turnSpeedRatio;
 	private Vector3 pos1;
 	private Vector3 pos2;
 	private Vector3 relativePos;
