@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, through the scene that the example builds and the engine's frames.
+// One test for each thing the game does, through the scene that the example builds and the engine's frames.
 public class GameTests
 {
 	[Theory]

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The faults mended in the first commit's code, each through the example's scene.
-public class MendTests
+// Faults the game's code once had, each through the example's scene.
+public class RegressionTests
 {
 	[Fact]
 	public void TheCatsGoalieStartsAtItsStartPoint()
